@@ -88,9 +88,8 @@ public class CarItemsView : EnhancedScrollerCellView
         MasterAudio.PlaySound("Buy");
     }
     void BuyYes(){
-        // Adds _data.money to the player's balance as written. The sign of the stored price
-        // decides whether this charges or credits the player.
-        Main.Sington().GetUserData().money += _data.money;
+        // Takes _data.money from the player's balance.
+        Main.Sington().GetUserData().money -= _data.money;
         _data.isunlcok = true;
         SetLock(false);
         ChangeData();

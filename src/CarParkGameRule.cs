@@ -317,6 +317,7 @@ public class CarParkGameRule : MonoBehaviour {
 		NotificationCenter.DefaultCenter.AddObserver(this, ChangeVehicle);//监听车辆切换
 		NotificationCenter.DefaultCenter.AddObserver(this, LoaderBeginClearMission);//监听挖掘机铲矿任务
 		NotificationCenter.DefaultCenter.AddObserver(this, LoaderClearMissionOver);
+		NotificationCenter.DefaultCenter.AddObserver(this, LoaderBeginUnloadMission);
 		NotificationCenter.DefaultCenter.AddObserver(this, LoaderUnloadMissionOver);
 		NotificationCenter.DefaultCenter.AddObserver(this, DumpTruckBeginUnloadMission);
 		NotificationCenter.DefaultCenter.AddObserver(this, DumpTruckUnloadMissionOver);
@@ -543,6 +544,7 @@ public class CarParkGameRule : MonoBehaviour {
 		nowGoods = ((GoodTriger)note.sender).totleGoods;
 
 		uiCtrl.FreashGoodData(" " + ((GoodTriger)note.sender).totleGoods + " t");
+		ShowGoodLoseOver();
 	}
 
 	void ShowGoodLoseOver() {

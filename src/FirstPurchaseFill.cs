@@ -1,4 +1,3 @@
-using SWS;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

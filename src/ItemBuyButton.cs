@@ -97,8 +97,8 @@ public class ItemBuyButton : MonoBehaviour {
 
     private void BuyYes()
     {
-        // The coins step adds data.money to the balance.
-        Main.Sington().GetUserData().money += data.money;
+        // The coins step takes data.money from the balance.
+        Main.Sington().GetUserData().money -= data.money;
         data.isunlcok = true;
         SetUnLock();
         ChangeData();

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A record point of the level.
+/// </summary>
+public class RecordPosition : MonoBehaviour
+{
+}
