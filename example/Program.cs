@@ -27,9 +27,16 @@ public static class Example
         Host.Frame();
     }
 
-    // Finds an object by name: an active one first, else any object of the scene, inactive ones too.
+    // Finds an object by name or Root/Child path: an active one first, else any object of the scene, inactive ones too.
     public static GameObject Find(string name)
     {
+        int slash = name.IndexOf('/');
+        if (slash > 0)
+        {
+            GameObject root = Find(name.Substring(0, slash));
+            Transform child = root == null ? null : root.transform.Find(name.Substring(slash + 1));
+            return child == null ? null : child.gameObject;
+        }
         GameObject go = GameObject.Find(name);
         if (go != null)
         {

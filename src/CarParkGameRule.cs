@@ -221,6 +221,7 @@ public class CarParkGameRule : MonoBehaviour {
 		InstantiateTruck();
 		InstantiateLoader();
 		InstantiateDigger();
+		ChangeToLoader();
 		Check();
 		followCamera.ChangeCameraByName(cameraList[nowCameraIndex]);
 		Invoke("DelayShowTip", 3);
