@@ -17,6 +17,8 @@ public abstract class SceneTest : IDisposable
     {
         Console.SetOut(log);
         PlayerPrefs.DeleteAll();
+        // The picked mode is kept in memory, not in the saves.
+        ModeInfo.GetSington().SetFreeMode(false);
     }
 
     protected void Start(string scene) => Example.Start(scene);
@@ -31,5 +33,9 @@ public abstract class SceneTest : IDisposable
 
     protected string Screen => Host.Screen();
 
-    public void Dispose() => Console.SetOut(console);
+    public void Dispose()
+    {
+        ModeInfo.GetSington().SetFreeMode(false);
+        Console.SetOut(console);
+    }
 }

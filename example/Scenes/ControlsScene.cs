@@ -48,7 +48,9 @@ public static class ControlsScene
         GameObject cam = Make.Obj("MainCamera", rotate.transform);
         cam.tag = "MainCamera";
         cam.AddComponent<Camera>();
-        cam.transform.localPosition = new Vector3(0, 0, -10);
+        // Looking down at the ground, so the Vertical axis drives the third-person controller forward.
+        cam.transform.localPosition = new Vector3(0, 10, -10);
+        cam.transform.localRotation = Quaternion.Euler(45, 0, 0);
 
         Transform ui = Make.UI("ControlsUI").transform;
         Dpad dpad = Make.AddUI<Dpad>("Dpad", ui);
