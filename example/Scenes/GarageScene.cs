@@ -14,7 +14,7 @@ using UnityEngine.UI;
 // the show models "ShowBus/<toshow>", the tips, the first-purchase widget, blank icons and textures.
 public static class GarageScene
 {
-    static GameObject carCell, paintCell, wheelCell, levelIcon;
+    static GameObject carCell, paintCell, wheelCell;
 
     public static void Register()
     {
@@ -22,7 +22,6 @@ public static class GarageScene
         carCell = Host.Prefab(CarCell);
         paintCell = Host.Prefab(() => ItemCell("PaintCell", CarItemsView.ItemType.paint));
         wheelCell = Host.Prefab(() => ItemCell("WheelCell", CarItemsView.ItemType.wheel));
-        levelIcon = Host.Prefab(LevelIconPrefab);
         foreach (GDECarData car in Main.Sington().GetAnyData<GDECarData>("Car"))
         {
             GDECarData c = car;
@@ -119,25 +118,6 @@ public static class GarageScene
         b.onClick.AddListener(v.OnClick_Jump);
         v.view = Make.Image("ItemIcon", b.transform);
         v.lockObj = Make.UI("ItemLockMark", b.transform);
-        return b.gameObject;
-    }
-
-    static GameObject LevelIconPrefab()
-    {
-        Button b = Make.Button("LevelIcon", null);
-        LevelIcon icon = b.gameObject.AddComponent<LevelIcon>();
-        b.onClick.AddListener(icon.OnClick);
-        icon.levelText = Make.Text("LevelNumber", b.transform);
-        icon.levelText2 = Make.Text("LevelNumberShadow", b.transform);
-        icon.lockimage = Make.UI("LevelLock", b.transform);
-        icon.star = Make.UI("LevelStars", b.transform);
-        icon.stars = new Image[3];
-        for (int i = 0; i < 3; i++)
-        {
-            icon.stars[i] = Make.Image("Star" + (i + 1), icon.star.transform);
-        }
-        icon.lightStar = Spr("LightStar");
-        icon.darkStar = Spr("DarkStar");
         return b.gameObject;
     }
 
@@ -293,7 +273,7 @@ public static class GarageScene
         GameObject panel = control.panel = Make.UI("LevelPanel", control.transform);
         SelectType1 pages = Make.AddUI<SelectType1>("LevelPages", panel.transform);
         LevelListMaker maker = panel.AddComponent<LevelListMaker>();
-        maker.levelIcon = levelIcon;
+        maker.levelIcon = LevelSelectScene.levelIcon;
         maker.parent = pages.transform;
         maker.selector = pages;
         maker.pageCount = 4;
@@ -313,6 +293,7 @@ public static class GarageScene
         free.nowStarNumber = new[] { Make.Text("FreeModeStarsNow", free.transform) };
         free.freeModeObj = new[] { Make.UI("FreeModeLockIcon", free.transform) };
         free.tip = Make.UI("FreeModeTip", free.transform);
+        free.tip.SetActive(false);
         Make.Button("LevelPanelBack", panel.transform, control.Hide);
         panel.SetActive(false);
     }

@@ -6,7 +6,8 @@ using UnityEngine.UI;
 /// </summary>
 public static class LevelSelectScene
 {
-    static GameObject levelIcon;
+    // Also the icon of the Garage's level panel.
+    internal static GameObject levelIcon;
 
     public static void Register()
     {
