@@ -342,25 +342,27 @@ public class Garage : SDKComponent
 
     private void ChangeColor(NotificationCenter.Notification note)
     {
+        // Shop slots (ItemBuyButton) post this as well as the strip's cells.
+        GDEItemData item = note.sender is ItemBuyButton ? ((ItemBuyButton)note.sender).data : ((CarItemsView)note.sender)._data;
         // A sound plays only when the picked paint differs from the current one. The item is then
         // applied to the group selected by nowCarType, which must agree with the cars list.
-        if (GetNowCar().nowpaint != (((CarItemsView)note.sender))._data)
+        if (GetNowCar().nowpaint != item)
         {
             MasterAudio.PlaySound("Paint");
         }
         //判断解锁与否
-        if (((CarItemsView)note.sender)._data.isunlcok)
+        if (item.isunlcok)
         {
             switch (nowCarType)
             {
                 case CarType.Car:
-                    GetNowCar_Car().nowpaint = (((CarItemsView)note.sender))._data;
+                    GetNowCar_Car().nowpaint = item;
                     break;
                 case CarType.Dump:
-                    GetNowDump().nowpaint = (((CarItemsView)note.sender))._data;
+                    GetNowDump().nowpaint = item;
                     break;
                 case CarType.Loader:
-                    GetNowLoader().nowpaint = (((CarItemsView)note.sender))._data;
+                    GetNowLoader().nowpaint = item;
                     break;
             }
             NotificationCenter.DefaultCenter.PostNotification(this, "FreashPartyBusSurface");
@@ -372,13 +374,13 @@ public class Garage : SDKComponent
             switch (nowCarType)
             {
                 case CarType.Car:
-                    GetNowCar_Car().temppaint = (((CarItemsView)note.sender))._data;
+                    GetNowCar_Car().temppaint = item;
                     break;
                 case CarType.Dump:
-                    GetNowDump().temppaint = (((CarItemsView)note.sender))._data;
+                    GetNowDump().temppaint = item;
                     break;
                 case CarType.Loader:
-                    GetNowLoader().temppaint = (((CarItemsView)note.sender))._data;
+                    GetNowLoader().temppaint = item;
                     break;
             }
             NotificationCenter.DefaultCenter.PostNotification(this, "FreashPartyBusSurface_Temp_Color");
@@ -386,24 +388,26 @@ public class Garage : SDKComponent
     }
     private void ChangeWheel(NotificationCenter.Notification note)
     {
+        // Shop slots (ItemBuyButton) post this as well as the strip's cells.
+        GDEItemData item = note.sender is ItemBuyButton ? ((ItemBuyButton)note.sender).data : ((CarItemsView)note.sender)._data;
         // Here the compare is against tempwheel, not nowwheel as in ChangeColor, so whether the
         // sound plays depends on the last previewed wheel.
-        if (GetNowCar().tempwheel != (((CarItemsView)note.sender))._data)
+        if (GetNowCar().tempwheel != item)
         {
             MasterAudio.PlaySound("WheelUpdate");
         }
-        if (((CarItemsView)note.sender)._data.isunlcok)
+        if (item.isunlcok)
         {
             switch (nowCarType)
             {
                 case CarType.Car:
-                    GetNowCar_Car().nowwheel = (((CarItemsView)note.sender))._data;
+                    GetNowCar_Car().nowwheel = item;
                     break;
                 case CarType.Dump:
-                    GetNowDump().nowwheel = (((CarItemsView)note.sender))._data;
+                    GetNowDump().nowwheel = item;
                     break;
                 case CarType.Loader:
-                    GetNowLoader().nowwheel = (((CarItemsView)note.sender))._data;
+                    GetNowLoader().nowwheel = item;
                     break;
             }
             NotificationCenter.DefaultCenter.PostNotification(this, "FreashPartyBusSurface");
@@ -413,13 +417,13 @@ public class Garage : SDKComponent
             switch (nowCarType)
             {
                 case CarType.Car:
-                    GetNowCar_Car().tempwheel = (((CarItemsView)note.sender))._data;
+                    GetNowCar_Car().tempwheel = item;
                     break;
                 case CarType.Dump:
-                    GetNowDump().tempwheel = (((CarItemsView)note.sender))._data;
+                    GetNowDump().tempwheel = item;
                     break;
                 case CarType.Loader:
-                    GetNowLoader().tempwheel = (((CarItemsView)note.sender))._data;
+                    GetNowLoader().tempwheel = item;
                     break;
             }
             NotificationCenter.DefaultCenter.PostNotification(this, "FreashPartyBusSurface_Temp_Wheel");

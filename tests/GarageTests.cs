@@ -235,6 +235,7 @@ public class GarageTests : SceneTest
         Do("click PaintShop4", "click UnlockBuyButton");
         Assert.Equal(800, Money);
         Assert.DoesNotContain("PaintShop4Lock", Screen);
+        Assert.Equal("Paint4", Car("Truck1").nowpaint.Key);
         Do("click PaintShop3", "click UnlockBuyButton");
         Assert.Contains("ShopPanle", Screen);
         Assert.Contains("PaintShop3Lock", Screen);
@@ -242,6 +243,7 @@ public class GarageTests : SceneTest
         Assert.Equal(800, Money);
         Assert.DoesNotContain("PaintShop3Lock", Screen);
         Assert.True(Car("Truck1").paint_list[2].isunlcok);
+        Assert.DoesNotContain("Exception", Log);
     }
 
     [Fact]
