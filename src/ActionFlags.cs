@@ -1,9 +1,6 @@
 /// <summary>
-/// The loader's actions an action camera view may follow.
+/// The loader's actions an action camera view may follow; only named as a parameter type.
 /// </summary>
 public enum ActionFlags
 {
-    None,
-    Load,
-    Unload
 }

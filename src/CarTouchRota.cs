@@ -10,7 +10,6 @@ public class CarTouchRota : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
     public bool canRota;
     public Transform target;
     public float speed = 0.5f;
-    public float angle;
 
     private float pressX;
 
@@ -25,8 +24,6 @@ public class CarTouchRota : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
         {
             return;
         }
-        float turn = -(eventData.position.x - pressX) * speed;
-        angle = (angle + turn) % 360f;
-        target.Rotate(Vector3.up, turn);
+        target.Rotate(Vector3.up, -(eventData.position.x - pressX) * speed);
     }
 }

@@ -7,11 +7,9 @@ using GameDataEditor;
 /// </summary>
 public class InGameMission : MonoBehaviour
 {
-    public GDELevelDataData levelData;
-
+    /// <summary>The targets are the scene's MissionNodes; the level data adds none.</summary>
     public void InitData(GDELevelDataData data)
     {
-        levelData = data;
     }
 
     /// <summary>The nearest active node of the asked kind, or null if none is left.</summary>

@@ -17,7 +17,7 @@ public class LevelListMaker : MonoBehaviour
     /// </summary>
     public int GetLevelPage(int level)
     {
-        return Mathf.Max(0, level - 1) / pageCount;
+        return (level - 1) / pageCount;
     }
 
     public List<GameObject> MakeList(int count)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using GameDataEditor;
 
 /// <summary>
@@ -42,13 +41,9 @@ public class ModeInfo
     public int NowStarNumber()
     {
         int stars = 0;
-        List<GDELevelDataData> levels = Main.Sington().GetAnyData<GDELevelDataData>("LevelData");
-        for (int i = 0; i < levels.Count; i++)
+        foreach (GDELevelDataData level in Main.Sington().GetAnyData<GDELevelDataData>("LevelData"))
         {
-            if (levels[i] != null)
-            {
-                stars += levels[i].nowStars;
-            }
+            stars += level.nowStars;
         }
         return stars;
     }

@@ -46,11 +46,7 @@ public class NotificationCenter
             list = new List<Component>();
             observers[name] = list;
         }
-        // One entry per observer and name, so adding twice does not call twice.
-        if (!list.Contains(observer))
-        {
-            list.Add(observer);
-        }
+        list.Add(observer);
     }
 
     /// <summary>
@@ -78,10 +74,7 @@ public class NotificationCenter
         // A copy, so handlers may add observers while this one is sent.
         foreach (Component observer in list.ToArray())
         {
-            if (observer != null)
-            {
-                observer.SendMessage(aName, note, SendMessageOptions.DontRequireReceiver);
-            }
+            observer.SendMessage(aName, note, SendMessageOptions.DontRequireReceiver);
         }
     }
 }

@@ -8,11 +8,9 @@ public class ThreeStateButton : MonoBehaviour
 {
     public Button _button;
     public GameObject choosedMark;
-    public bool isChoosed;
 
     public void SetChoosed(bool choosed)
     {
-        isChoosed = choosed;
         choosedMark.SetActive(choosed);
     }
 }

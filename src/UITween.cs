@@ -34,7 +34,6 @@ public class UITween : MonoBehaviour
             list = new List<UITween>();
             tweens[name] = list;
         }
-        list.RemoveAll(t => t == null);
         return list;
     }
 

@@ -37,11 +37,7 @@ public class WatchAdToUnlockItem : SDKComponent
 
     public static void CloseInfo()
     {
-        // Scenes without a prompt have nothing to close.
-        if (instance != null)
-        {
-            instance.panel.SetActive(false);
-        }
+        instance.panel.SetActive(false);
     }
 
     public void OnBuy()
@@ -64,10 +60,7 @@ public class WatchAdToUnlockItem : SDKComponent
 
     public override void OnRewardAdCompleted()
     {
-        if (target != null)
-        {
-            target.SendMessage(watchMethod);
-        }
+        target.SendMessage(watchMethod);
         CloseInfo();
     }
 

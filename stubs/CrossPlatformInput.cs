@@ -1,20 +1,10 @@
-// Stand-in for Standard Assets cross-platform input (UnityStandardAssets.CrossPlatformInput): virtual buttons held down, released by name.
-using System.Collections.Generic;
-
+// Stand-in for Standard Assets cross-platform input (UnityStandardAssets.CrossPlatformInput): no virtual button is ever pressed here, so releasing one by name does nothing.
 namespace UnityStandardAssets.CrossPlatformInput
 {
     public static class CrossPlatformInputManager
     {
-        static readonly HashSet<string> held = new HashSet<string>();
-
-        public static void SetButtonDown(string name)
-        {
-            held.Add(name);
-        }
-
         public static void SetButtonUp(string name)
         {
-            held.Remove(name);
         }
     }
 }

@@ -72,8 +72,6 @@ namespace FluffyUnderware.Curvy
         public Vector3 MoveFast(ref float tf, ref int direction, float fDistance, CurvyClamping clamping)
         {
             float len = Length();
-            if (len <= 0)
-                return Interpolate(tf);
             float d = tf * len + (direction >= 0 ? fDistance : -fDistance);
             if (clamping == CurvyClamping.Loop)
                 d = ((d % len) + len) % len;

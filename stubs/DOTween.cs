@@ -1,4 +1,4 @@
-// Stand-in for DOTween (DG.Tweening): tweens and delayed calls advanced each frame by a hidden runner object.
+// Stand-in for DOTween (DG.Tweening): tweens and delayed calls advanced each frame by a runner object kept across scene loads.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -116,8 +116,6 @@ namespace DG.Tweening
         {
             foreach (Tween t in tweens.ToArray())
             {
-                if (!tweens.Contains(t))
-                    continue;
                 bool done = true;
                 try
                 {

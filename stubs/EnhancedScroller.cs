@@ -7,7 +7,7 @@ namespace EnhancedUI
 {
     public class SmallList<T>
     {
-        public T[] data = new T[4];
+        T[] data = new T[4];
         public int Count;
 
         public T this[int i]
@@ -35,7 +35,6 @@ namespace EnhancedUI.EnhancedScroller
     public interface IEnhancedScrollerDelegate
     {
         int GetNumberOfCells(EnhancedScroller scroller);
-        float GetCellViewSize(EnhancedScroller scroller, int dataIndex);
         EnhancedScrollerCellView GetCellView(EnhancedScroller scroller, int dataIndex, int cellIndex);
     }
 
@@ -74,7 +73,7 @@ namespace EnhancedUI.EnhancedScroller
 
         public int NumberOfCells
         {
-            get { return Delegate == null ? 0 : Delegate.GetNumberOfCells(this); }
+            get { return Delegate.GetNumberOfCells(this); }
         }
 
         public void ReloadData()
@@ -95,8 +94,8 @@ namespace EnhancedUI.EnhancedScroller
 
         /// <summary>Moves the window to start at dataIndex (the move is immediate whatever the tween),
         /// then calls jumpComplete and raises DragEndEvent.</summary>
-        public void JumpToDataIndex(int dataIndex, float scrollerOffset = 0, float cellOffset = 0, bool useSpacing = true,
-            TweenType tweenType = TweenType.immediate, float tweenTime = 0f, Action jumpComplete = null)
+        public void JumpToDataIndex(int dataIndex, float scrollerOffset, float cellOffset, bool useSpacing,
+            TweenType tweenType, float tweenTime, Action jumpComplete = null)
         {
             Build(dataIndex);
             if (jumpComplete != null)
@@ -115,7 +114,6 @@ namespace EnhancedUI.EnhancedScroller
         /// <summary>A recycled cell made from this prefab, else a new copy of it.</summary>
         public EnhancedScrollerCellView GetCellView(EnhancedScrollerCellView cellPrefab)
         {
-            recycled.RemoveAll(c => c == null);
             EnhancedScrollerCellView cell = recycled.Find(c => c.prefab == cellPrefab);
             if (cell != null)
                 recycled.Remove(cell);
@@ -133,12 +131,9 @@ namespace EnhancedUI.EnhancedScroller
         {
             for (int i = 0; i < active.Count; i++)
             {
-                if (active[i] != null)
-                {
-                    active[i].gameObject.SetActive(false);
-                    active[i].name = "RecycledCell";
-                    recycled.Add(active[i]);
-                }
+                active[i].gameObject.SetActive(false);
+                active[i].name = "RecycledCell";
+                recycled.Add(active[i]);
             }
             active.Clear();
             int n = NumberOfCells;
@@ -148,7 +143,6 @@ namespace EnhancedUI.EnhancedScroller
                 int d = (startIndex + k) % n;
                 EnhancedScrollerCellView cell = Delegate.GetCellView(this, d, k);
                 cell.dataIndex = d;
-                cell.transform.SetParent(transform);
                 active.Add(cell);
             }
         }
@@ -156,7 +150,7 @@ namespace EnhancedUI.EnhancedScroller
         void DragEnd()
         {
             int n = NumberOfCells;
-            int copy = n / Math.Max(dataNumberMuti, 1);
+            int copy = n / dataNumberMuti;
             if (copy > 0 && DragEndEvent != null)
                 DragEndEvent((startIndex + centerNumber) % n % copy);
         }

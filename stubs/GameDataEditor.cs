@@ -82,8 +82,7 @@ namespace GameDataEditor
             dataKeys = new List<string>();
             foreach (string k in fileKeys)
             {
-                Dictionary<string, object> rec = data[k] as Dictionary<string, object>;
-                if (rec != null && rec.ContainsKey("_gdeSchema") && (rec["_gdeSchema"] as string) == schema)
+                if ((string)((Dictionary<string, object>)data[k])["_gdeSchema"] == schema)
                     dataKeys.Add(k);
             }
             return dataKeys.Count > 0;

@@ -10,7 +10,6 @@ public class RatemeLevelHandler
 
     public void CompleteLevel(string level, System.Action onDone)
     {
-        if (onDone != null)
-            onDone();
+        onDone();
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the ad and billing SDK wrapper (SDKManager, SDKComponent, AnalyticsEvent): billing answers unpaid, ads only log.
+// Stand-in for the ad and billing SDK wrapper (SDKManager, SDKComponent, AnalyticsEvent): billing answers unpaid, ads log, a watched rewarded ad calls its caller back.
 using UnityEngine;
 
 public class SDKManager

@@ -53,7 +53,7 @@ public static class Host
     public static bool Click(GameObject go)
     {
         var b = go != null ? go.GetComponent<Button>() : null;
-        if (b == null || !b.IsActive() || !b.IsInteractable()) return false;
+        if (b == null || !b.isActiveAndEnabled || !b.interactable) return false;
         b.onClick.Invoke();
         return true;
     }
@@ -75,7 +75,7 @@ public static class Host
     // As in Unity's event system, the nearest object from go upwards that handles the event gets it.
     static void Pointer<T>(GameObject go, Vector2 pos, int id, Action<T, PointerEventData> f)
     {
-        var e = new PointerEventData(EventSystem.current) { position = pos, pressPosition = pos, pointerId = id };
+        var e = new PointerEventData { position = pos, pointerId = id };
         for (var t = go != null && go.activeInHierarchy ? go.transform : null; t is object; t = t.parent)
         {
             bool any = false;
@@ -104,7 +104,7 @@ public static class Host
 
     static void Line(StringBuilder sb, GameObject go, int depth)
     {
-        if (!go.activeSelf || (go.hideFlags & HideFlags.HideInHierarchy) != 0) return;
+        if (!go.activeSelf) return;
         sb.Append(' ', depth * 2).Append(go.name);
         foreach (var c in go.components)
         {
@@ -115,7 +115,7 @@ public static class Host
             if (c is Button b && !b.interactable) sb.Append("  [disabled]");
         }
         sb.Append('\n');
-        foreach (Transform k in go.transform) Line(sb, k.gameObject, depth + 1);
+        foreach (var k in go.transform.kids) Line(sb, k.gameObject, depth + 1);
     }
 
     // Destroys every object (kept ones too) and forgets scenes, resources, time, keys and tilt. PlayerPrefs stay.
@@ -148,7 +148,7 @@ internal static class Engine
     internal static int hold, assetMode, frame;
     internal static bool inFrame, loading;
     internal static string pendingLoad;
-    internal static double time, unscaled, dt, udt;
+    internal static double time, dt, udt;
     internal static float timeScale = 1f;
 
     internal sealed class Inv
@@ -166,7 +166,7 @@ internal static class Engine
         hold = assetMode = frame = 0;
         inFrame = loading = false;
         pendingLoad = null;
-        time = unscaled = dt = udt = 0;
+        time = dt = udt = 0;
         timeScale = 1f;
     }
 
@@ -286,7 +286,6 @@ internal static class Engine
     // then the due destroys and a pending level load.
     internal static void Frame()
     {
-        if (inFrame) return;
         inFrame = true;
         var keys = Input.down;
         Input.down = Input.next;
@@ -295,7 +294,6 @@ internal static class Engine
         udt = Dt;
         dt = Dt * timeScale;
         time += dt;
-        unscaled += udt;
         try { Loop(); }
         finally { inFrame = false; }
         var next = pendingLoad;
@@ -322,7 +320,7 @@ internal static class Engine
             }
         invokes.RemoveAll(i => i.dead);
         foreach (var c in coroutines.ToArray())
-            if (!c.done && c.frame < frame && time >= c.until - Eps && (c.wait == null || c.wait.done)) Step(c);
+            if (!c.done && c.frame < frame) Step(c);
         coroutines.RemoveAll(c => c.done);
         Phase("LateUpdate");
         var due = destroys.FindAll(d => d.Value <= time + Eps);
@@ -331,66 +329,50 @@ internal static class Engine
         Input.down.Clear();
     }
 
-    // To the next yield: WaitForSeconds waits scaled time, a Coroutine its end, anything else a frame.
+    // To the next yield, which waits a frame.
     internal static void Step(Coroutine c)
     {
-        c.wait = null;
-        while (!c.done)
+        if (!c.owner.destroyed && c.owner.gameObject.activeInHierarchy)
         {
-            if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) break;
-            var e = c.stack.Peek();
             try
             {
-                if (!e.MoveNext())
+                if (c.routine.MoveNext())
                 {
-                    c.stack.Pop();
-                    if (c.stack.Count > 0) continue;
-                    break;
+                    c.frame = frame;
+                    return;
                 }
             }
-            catch (Exception ex) { Debug.LogException(ex); break; }
-            if (e.Current is IEnumerator n) { c.stack.Push(n); continue; }
-            c.frame = frame;
-            c.until = e.Current is WaitForSeconds w ? time + w.m_Seconds : 0;
-            c.wait = e.Current as Coroutine;
-            return;
+            catch (Exception ex) { Debug.LogException(ex); }
         }
         c.done = true;
     }
 
     internal static void DestroyNow(Object o)
     {
-        if (o is null || o.destroyed || o is Transform) return;
+        if (!(o is GameObject go) || go.destroyed) return;
         var gos = new List<GameObject>();
-        if (o is GameObject go) Collect(go.transform, gos);
-        var mbs = o is MonoBehaviour one ? new List<MonoBehaviour> { one } : Behaviours(gos);
+        Collect(go.transform, gos);
+        var mbs = Behaviours(gos);
         foreach (var mb in mbs) if (mb.onEnabled) { mb.onEnabled = false; Call(mb, "OnDisable"); }
         foreach (var mb in mbs) if (mb.awoken) Call(mb, "OnDestroy");
-        o.destroyed = true;
-        if (o is Component c) c.gameObject.components.Remove(c);
         foreach (var g in gos)
         {
             g.destroyed = true;
             foreach (var k in g.components) k.destroyed = true;
             objects.Remove(g);
         }
-        if (gos.Count > 0)
-        {
-            var t = gos[0].transform;
-            t.p?.kids.Remove(t);
-            t.p = null;
-        }
+        var t = go.transform;
+        t.p?.kids.Remove(t);
+        t.p = null;
     }
 
     static readonly MethodInfo memberwise = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
     // Copies a hierarchy with its components' inspector fields; messages wait until the copy is complete.
-    internal static Object Clone(Object original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot)
+    internal static Object Clone(Object original, Vector3? pos, Quaternion? rot)
     {
         if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-        if (!(original is GameObject) && !(original is Component))
-            return (Object)memberwise.Invoke(original, null);
-        var src = original as GameObject ?? ((Component)original).gameObject;
+        var src = (GameObject)original;
         var map = new Dictionary<Object, Object>();
         hold++;
         try
@@ -399,17 +381,16 @@ internal static class Engine
             root.name = src.name + "(Clone)";
             foreach (var kv in map) if (kv.Key is Component sc && !(sc is Transform)) CopyFields(sc, kv.Value, map, 0);
             var t = root.transform;
-            if (parent is object) t.SetParent(parent, false);
             if (pos.HasValue) { t.position = pos.Value; t.rotation = rot.Value; }
-            else if (parent is null || worldStays) { t.position = src.transform.position; t.rotation = src.transform.rotation; }
-            return original is GameObject ? root : map[original];
+            else { t.position = src.transform.position; t.rotation = src.transform.rotation; }
+            return root;
         }
         finally { Release(); }
     }
 
     static GameObject CloneTree(GameObject s, Dictionary<Object, Object> map)
     {
-        var g = new GameObject(s.name) { tag = s.tag, layer = s.layer, hideFlags = s.hideFlags, active = s.active };
+        var g = new GameObject(s.name) { tag = s.tag, active = s.active };
         map[s] = g;
         var st = s.transform;
         if (st is RectTransform sr) g.AddComponent<RectTransform>().sizeDelta = sr.sizeDelta;

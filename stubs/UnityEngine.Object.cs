@@ -5,18 +5,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine;
 
-[Flags]
-public enum HideFlags { None = 0, HideInHierarchy = 1, HideAndDontSave = 61 }
-
 public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-
-public enum Space { World = 0, Self = 1 }
 
 public class Object
 {
     internal string m_Name = "";
     internal bool destroyed;
-    public HideFlags hideFlags;
 
     public string name
     {
@@ -24,7 +18,6 @@ public class Object
         set { if (this is Component c) c.gameObject.m_Name = value; else m_Name = value; }
     }
 
-    public override string ToString() => name + " (" + GetType().FullName + ")";
     public override bool Equals(object other) => other is Object o ? this == o : other == null && !this;
     public override int GetHashCode() => base.GetHashCode();
 
@@ -33,13 +26,9 @@ public class Object
     public static bool operator ==(Object x, Object y) => IsNull(x) || IsNull(y) ? IsNull(x) && IsNull(y) : ReferenceEquals(x, y);
     public static bool operator !=(Object x, Object y) => !(x == y);
 
-    public static Object Instantiate(Object original) => Engine.Clone(original, null, false, null, null);
-    public static Object Instantiate(Object original, Transform parent) => Engine.Clone(original, parent, false, null, null);
-    public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Engine.Clone(original, parent, instantiateInWorldSpace, null, null);
-    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, null, true, position, rotation);
-    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Engine.Clone(original, parent, true, position, rotation);
+    public static Object Instantiate(Object original) => Engine.Clone(original, null, null);
+    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation);
     public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-    public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
 
     // Destroyed at the end of the frame (or of the frame t seconds of game time later).
     public static void Destroy(Object obj, float t = 0f)
@@ -49,7 +38,7 @@ public class Object
 
     public static void DontDestroyOnLoad(Object target)
     {
-        var go = target as GameObject ?? (target as Component)?.gameObject;
+        var go = target as GameObject;
         if (go is object) go.transform.root.gameObject.kept = true;
     }
 
@@ -60,7 +49,6 @@ public class Object
         foreach (var g in Engine.objects.ToArray())
         {
             if (!g.activeInHierarchy) continue;
-            if (g is T tg) list.Add(tg);
             foreach (var c in g.components) if (c is T t) list.Add(t);
         }
         return list.ToArray();
@@ -72,15 +60,13 @@ public sealed class GameObject : Object
     internal readonly List<Component> components = new List<Component>();
     internal bool active = true, asset, kept;
     public string tag = "Untagged";
-    public int layer;
 
     public GameObject() : this("New Game Object") { }
-    public GameObject(string name, params Type[] components)
+    public GameObject(string name)
     {
         m_Name = name;
-        this.components.Add(new Transform { gameObject = this });
+        components.Add(new Transform { gameObject = this });
         Engine.Created(this);
-        foreach (var t in components) AddComponent(t);
     }
 
     public Transform transform => (Transform)components[0];
@@ -95,14 +81,11 @@ public sealed class GameObject : Object
         Engine.Refresh(this, true);
     }
 
-    public bool CompareTag(string tag) => this.tag == tag;
-
     public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
     public Component AddComponent(Type componentType)
     {
         foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-            foreach (var t in new[] { r.m_Type0, r.m_Type1 })
-                if (t != null && GetComponent(t) == null) AddComponent(t);
+            if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
         if (typeof(Transform).IsAssignableFrom(componentType))
         {
             if (componentType == typeof(RectTransform) && !(transform is RectTransform)) ReplaceTransform();
@@ -128,7 +111,7 @@ public sealed class GameObject : Object
     public T GetComponent<T>() { foreach (var c in components) if (c is T t) return t; return default(T); }
     public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
     public T[] GetComponents<T>() { var l = new List<T>(); foreach (var c in components) if (c is T t) l.Add(t); return l.ToArray(); }
-    public T GetComponentInChildren<T>(bool includeInactive = false) { var a = GetComponentsInChildren<T>(includeInactive); return a.Length > 0 ? a[0] : default(T); }
+    public T GetComponentInChildren<T>() { var a = GetComponentsInChildren<T>(); return a.Length > 0 ? a[0] : default(T); }
     public T[] GetComponentsInChildren<T>(bool includeInactive = false)
     {
         var gos = new List<GameObject>();
@@ -138,12 +121,10 @@ public sealed class GameObject : Object
         return l.ToArray();
     }
 
-    public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
     public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
     {
         if (!Engine.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
     }
-    public void SendMessageUpwards(string methodName, SendMessageOptions options) => SendMessageUpwards(methodName, null, options);
     public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
     {
         bool any = false;
@@ -159,18 +140,14 @@ public class Component : Object
     GameObject m_GameObject;
     public GameObject gameObject { get => m_GameObject; internal set => m_GameObject = value; }
     public Transform transform => m_GameObject.transform;
-    public string tag { get => m_GameObject.tag; set => m_GameObject.tag = value; }
-    public bool CompareTag(string tag) => m_GameObject.tag == tag;
+    public string tag => m_GameObject.tag;
     public T GetComponent<T>() => m_GameObject.GetComponent<T>();
-    public T GetComponentInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentInChildren<T>(includeInactive);
+    public T GetComponentInChildren<T>() => m_GameObject.GetComponentInChildren<T>();
     public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
-    public void SendMessage(string methodName, SendMessageOptions options) => m_GameObject.SendMessage(methodName, options);
     public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => m_GameObject.SendMessage(methodName, value, options);
-    public void SendMessageUpwards(string methodName, SendMessageOptions options) => m_GameObject.SendMessageUpwards(methodName, options);
-    public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => m_GameObject.SendMessageUpwards(methodName, value, options);
 }
 
-public class Transform : Component, IEnumerable
+public class Transform : Component
 {
     internal Vector3 lp, ls = Vector3.one;
     internal Quaternion lr = Quaternion.identity;
@@ -182,16 +159,11 @@ public class Transform : Component, IEnumerable
     public Vector3 localScale { get => ls; set => ls = value; }
     public Vector3 position { get => p is null ? lp : p.TransformPoint(lp); set => lp = p is null ? value : p.InverseTransformPoint(value); }
     public Quaternion rotation { get => p is null ? lr : p.rotation * lr; set => lr = p is null ? value : Quaternion.Inverse(p.rotation) * value; }
-    public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+    public Vector3 eulerAngles => rotation.eulerAngles;
     public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
-    public Vector3 up => rotation * Vector3.up;
-    public Vector3 right => rotation * Vector3.right;
 
     public Transform parent { get => p; set => SetParent(value); }
     public Transform root => p is null ? this : p.root;
-    public int childCount => kids.Count;
-    public Transform GetChild(int index) => kids[index];
-    public IEnumerator GetEnumerator() => kids.ToArray().GetEnumerator();
 
     public void SetParent(Transform parent) => SetParent(parent, true);
     public void SetParent(Transform parent, bool worldPositionStays)
@@ -208,12 +180,6 @@ public class Transform : Component, IEnumerable
     }
 
     public int GetSiblingIndex() => p is null ? 0 : p.kids.IndexOf(this);
-    public void SetSiblingIndex(int index)
-    {
-        if (p is null) return;
-        p.kids.Remove(this);
-        p.kids.Insert(Mathf.Clamp(index, 0, p.kids.Count), this);
-    }
 
     public Transform Find(string n)
     {
@@ -236,14 +202,7 @@ public class Transform : Component, IEnumerable
     public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
     public Vector3 InverseTransformDirection(Vector3 direction) => Quaternion.Inverse(rotation) * direction;
 
-    public void Rotate(Vector3 eulers, Space relativeTo = Space.Self) => Rotate(Quaternion.Euler(eulers), relativeTo);
-    public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self) => Rotate(Quaternion.AngleAxis(angle, axis), relativeTo);
-    void Rotate(Quaternion q, Space relativeTo)
-    {
-        if (relativeTo == Space.Self) lr = lr * q; else rotation = q * rotation;
-    }
-    public void LookAt(Transform target) => LookAt(target.position);
-    public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
+    public void Rotate(Vector3 axis, float angle) => lr = lr * Quaternion.AngleAxis(angle, axis);
 }
 
 public sealed class RectTransform : Transform
@@ -272,11 +231,10 @@ public class MonoBehaviour : Behaviour
     {
         Engine.invokes.Add(new Engine.Inv { mb = this, name = methodName, at = Engine.time + time, rate = repeatRate });
     }
-    public void CancelInvoke(string methodName = null)
+    public void CancelInvoke(string methodName)
     {
-        foreach (var i in Engine.invokes) if (ReferenceEquals(i.mb, this) && (methodName == null || i.name == methodName)) i.dead = true;
+        foreach (var i in Engine.invokes) if (ReferenceEquals(i.mb, this) && i.name == methodName) i.dead = true;
     }
-    public bool IsInvoking(string methodName = null) => Engine.invokes.Exists(i => !i.dead && ReferenceEquals(i.mb, this) && (methodName == null || i.name == methodName));
 
     public Coroutine StartCoroutine(IEnumerator routine)
     {
@@ -285,29 +243,17 @@ public class MonoBehaviour : Behaviour
             Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
             return null;
         }
-        var c = new Coroutine { owner = this };
-        c.stack.Push(routine);
+        var c = new Coroutine { owner = this, routine = routine };
         Engine.coroutines.Add(c);
         Engine.Step(c);
         return c;
     }
-    public void StopAllCoroutines() { foreach (var c in Engine.coroutines) if (ReferenceEquals(c.owner, this)) c.done = true; }
 }
 
-public class YieldInstruction { }
-
-public sealed class Coroutine : YieldInstruction
+public sealed class Coroutine
 {
     internal MonoBehaviour owner;
-    internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+    internal IEnumerator routine;
     internal bool done;
     internal int frame = -1;
-    internal double until;
-    internal Coroutine wait;
-}
-
-public sealed class WaitForSeconds : YieldInstruction
-{
-    internal float m_Seconds;
-    public WaitForSeconds(float seconds) { m_Seconds = seconds; }
 }

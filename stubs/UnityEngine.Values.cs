@@ -2,7 +2,6 @@
 // Time, KeyCode, Input, Application, Resources, Debug, PlayerPrefs and the inspector attributes.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using Newtonsoft.Json;
 
@@ -15,19 +14,10 @@ public struct Vector2
     public Vector2(float x, float y) { this.x = x; this.y = y; }
     public static Vector2 zero => new Vector2(0, 0);
     public static Vector2 one => new Vector2(1, 1);
-    public float sqrMagnitude => x * x + y * y;
-    public float magnitude => Mathf.Sqrt(sqrMagnitude);
-    public Vector2 normalized => magnitude > 1e-5f ? this / magnitude : zero;
-    public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
     public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
-    public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
     public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-    public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
-    public static bool operator ==(Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 9.99999944E-11f;
-    public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
     public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
     public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-    public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
 }
 
 public struct Vector3
@@ -38,7 +28,6 @@ public struct Vector3
     public static Vector3 zero => new Vector3(0, 0, 0);
     public static Vector3 one => new Vector3(1, 1, 1);
     public static Vector3 up => new Vector3(0, 1, 0);
-    public static Vector3 down => new Vector3(0, -1, 0);
     public static Vector3 left => new Vector3(-1, 0, 0);
     public static Vector3 right => new Vector3(1, 0, 0);
     public static Vector3 forward => new Vector3(0, 0, 1);
@@ -47,15 +36,9 @@ public struct Vector3
     public float magnitude => Mathf.Sqrt(sqrMagnitude);
     public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
     public void Normalize() => this = normalized;
-    public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
     public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
     public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
     public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
-    public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-    {
-        var d = target - current;
-        return d.magnitude <= maxDistanceDelta || d.magnitude == 0f ? target : current + d / d.magnitude * maxDistanceDelta;
-    }
     public static float Angle(Vector3 from, Vector3 to)
     {
         float d = Mathf.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
@@ -63,13 +46,11 @@ public struct Vector3
     }
     public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-    public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
     public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
     public static Vector3 operator *(float d, Vector3 a) => a * d;
     public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
     public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 9.99999944E-11f;
     public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
-    public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
 }
 
 public struct Quaternion
@@ -85,8 +66,6 @@ public struct Quaternion
         var t = 2f * Vector3.Cross(u, v);
         return v + q.w * t + Vector3.Cross(u, t);
     }
-    public static bool operator ==(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w > 0.999999f;
-    public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
     public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
     public static Quaternion AngleAxis(float angle, Vector3 axis)
     {
@@ -96,7 +75,6 @@ public struct Quaternion
     }
     // Unity's order: z, then x, then y (degrees).
     public static Quaternion Euler(float x, float y, float z) => AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
-    public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
     public Vector3 eulerAngles
     {
         get
@@ -115,7 +93,6 @@ public struct Quaternion
             }
             return new Vector3(Mathf.Repeat(ex * Mathf.Rad2Deg, 360), Mathf.Repeat(ey * Mathf.Rad2Deg, 360), Mathf.Repeat(ez * Mathf.Rad2Deg, 360));
         }
-        set => this = Euler(value);
     }
     // Facing forward with the world up as up.
     public static Quaternion LookRotation(Vector3 forward)
@@ -134,40 +111,27 @@ public struct Color
     public static Color green => new Color(0, 1, 0);
     public static Color blue => new Color(0, 0, 1);
     public static Color white => new Color(1, 1, 1);
-    public static Color black => new Color(0, 0, 0);
-    public static Color yellow => new Color(1, 0.92156863f, 0.015686275f);
-    public static Color gray => new Color(0.5f, 0.5f, 0.5f);
-    public static Color clear => new Color(0, 0, 0, 0);
     public static Color operator +(Color x, Color y) => new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
     public static Color operator -(Color x, Color y) => new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a);
     public static Color operator *(Color x, float d) => new Color(x.r * d, x.g * d, x.b * d, x.a * d);
-    public static Color operator *(float d, Color x) => x * d;
-    public static bool operator ==(Color x, Color y) { var d = x - y; return d.r * d.r + d.g * d.g + d.b * d.b + d.a * d.a < 9.99999944E-11f; }
-    public static bool operator !=(Color x, Color y) => !(x == y);
     public static Color Lerp(Color x, Color y, float t) => x + (y - x) * Mathf.Clamp01(t);
-    public override string ToString() => string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
 }
 
 public static class Mathf
 {
-    public const float PI = (float)Math.PI, Deg2Rad = PI / 180f, Rad2Deg = 180f / PI, Infinity = float.PositiveInfinity;
+    public const float PI = (float)Math.PI, Deg2Rad = PI / 180f, Rad2Deg = 180f / PI;
     public static float Abs(float f) => Math.Abs(f);
-    public static int Abs(int i) => Math.Abs(i);
     public static float Min(float a, float b) => a < b ? a : b;
     public static int Min(int a, int b) => a < b ? a : b;
     public static float Max(float a, float b) => a > b ? a : b;
     public static int Max(int a, int b) => a > b ? a : b;
     public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
-    public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
     public static float Clamp01(float value) => Clamp(value, 0f, 1f);
-    public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
     public static float Repeat(float t, float length) => Clamp(t - (float)Math.Floor(t / length) * length, 0f, length);
-    public static float Sign(float f) => f >= 0f ? 1f : -1f;
     public static float Sqrt(float f) => (float)Math.Sqrt(f);
     public static float Sin(float f) => (float)Math.Sin(f);
     public static float Cos(float f) => (float)Math.Cos(f);
     public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
-    public static int RoundToInt(float f) => (int)Math.Round(f);
 }
 
 public static class Random
@@ -183,9 +147,6 @@ public static class Time
     public static float deltaTime => (float)Engine.dt;
     public static float unscaledDeltaTime => (float)Engine.udt;
     public static float time => (float)Engine.time;
-    public static float unscaledTime => (float)Engine.unscaled;
-    public static float realtimeSinceStartup => (float)Engine.unscaled;
-    public static int frameCount => Engine.frame;
     public static float timeScale { get => Engine.timeScale; set => Engine.timeScale = Mathf.Max(0f, value); }
 }
 
@@ -224,13 +185,9 @@ public static class Resources
     internal static readonly Dictionary<string, Object> registered = new Dictionary<string, Object>();
     public static Object Load(string path)
     {
-        if (registered.TryGetValue(path, out var o) && o) return o;
-        foreach (var ext in new[] { ".json", ".txt", ".bytes" })
-        {
-            var f = Path.Combine(AppContext.BaseDirectory, "Resources", path + ext);
-            if (File.Exists(f)) return new TextAsset(File.ReadAllText(f)) { name = Path.GetFileName(path) };
-        }
-        return null;
+        if (registered.TryGetValue(path, out var o)) return o;
+        var f = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
+        return File.Exists(f) ? new TextAsset(File.ReadAllText(f)) { name = Path.GetFileName(path) } : null;
     }
     public static T Load<T>(string path) where T : Object => Load(path) as T;
 }
@@ -239,7 +196,6 @@ public static class Debug
 {
     static void Write(string prefix, object message) => Console.Out.WriteLine(prefix + (message ?? "Null"));
     public static void Log(object message, Object context = null) => Write("", message);
-    public static void LogWarning(object message, Object context = null) => Write("Warning: ", message);
     public static void LogError(object message, Object context = null) => Write("Error: ", message);
     public static void LogException(Exception exception) => Write("Exception: ", exception);
 }
@@ -265,15 +221,11 @@ public static class PlayerPrefs
     }
     static void Put(string key, object value) { Data[key] = value; Save(); }
     public static void SetInt(string key, int value) => Put(key, (long)value);
-    public static void SetFloat(string key, float value) => Put(key, value);
     public static void SetString(string key, string value) => Put(key, value);
     public static int GetInt(string key, int defaultValue = 0) => Data.TryGetValue(key, out var v) && v is long l ? (int)l : defaultValue;
-    public static float GetFloat(string key, float defaultValue = 0f) => Data.TryGetValue(key, out var v) && (v is double || v is float) ? Convert.ToSingle(v) : defaultValue;
     public static string GetString(string key, string defaultValue = "") => Data.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
-    public static bool HasKey(string key) => Data.ContainsKey(key);
-    public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }
     public static void DeleteAll() { Data.Clear(); Save(); }
-    public static void Save()
+    static void Save()
     {
         var json = JsonConvert.SerializeObject(Data, Formatting.Indented);
         var dir = Path.GetDirectoryName(loaded);
@@ -285,19 +237,17 @@ public static class PlayerPrefs
 [AttributeUsage(AttributeTargets.Field)]
 public sealed class SerializeField : Attribute { }
 
-public abstract class PropertyAttribute : Attribute { }
-
-public class HeaderAttribute : PropertyAttribute
+public class HeaderAttribute : Attribute
 {
     public HeaderAttribute(string header) { }
 }
 
-public class SpaceAttribute : PropertyAttribute
+public class SpaceAttribute : Attribute
 {
-    public SpaceAttribute(float height = 8f) { }
+    public SpaceAttribute(float height) { }
 }
 
-public sealed class RangeAttribute : PropertyAttribute
+public sealed class RangeAttribute : Attribute
 {
     public RangeAttribute(float min, float max) { }
 }
@@ -313,7 +263,6 @@ public sealed class ExecuteInEditMode : Attribute { }
 [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 public sealed class RequireComponent : Attribute
 {
-    public Type m_Type0, m_Type1;
+    public Type m_Type0;
     public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-    public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
 }

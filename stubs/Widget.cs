@@ -42,13 +42,7 @@ namespace eeGames.Widget
 
         public void Push(WidgetName widgetName, bool hidePrevious = true, bool playTween = true, bool flag3 = false, bool flag4 = false)
         {
-            GameObject prefab = Resources.Load("Widgets/" + widgetName) as GameObject;
-            if (prefab == null)
-            {
-                Debug.LogError("No widget prefab: Widgets/" + widgetName);
-                return;
-            }
-            GameObject go = (GameObject)Object.Instantiate(prefab);
+            GameObject go = (GameObject)Object.Instantiate(Resources.Load("Widgets/" + widgetName));
             go.name = widgetName.ToString();
             go.SetActive(true);
             Widget w = go.GetComponent<Widget>();
