@@ -75,6 +75,9 @@ public static class Example
         return float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f);
     }
 
+    // Only a paid purchase runs these: the message form refuses them, so the start gets no further than billing.
+    static readonly string[] PaidOnly = { "BuySucceeded", "CashReward", "CarReward", "MapReward", "GiveFirstPurchaseReward" };
+
     static readonly string[] Commands = { "click", "key", "tilt", "press", "release", "drag", "enter", "exit", "wait", "screen", "quit" };
 
     /// <summary>
@@ -130,6 +133,10 @@ public static class Example
                 if (w.Length == 2 && !Host.Click(go))
                 {
                     Console.WriteLine("no active interactable Button on " + w[1]);
+                }
+                else if (w.Length > 2 && Array.Exists(PaidOnly, m => m.Equals(w[2], StringComparison.OrdinalIgnoreCase)))
+                {
+                    Console.WriteLine("refused: " + w[2] + " runs only after a paid purchase");
                 }
                 else if (w.Length > 2)
                 {

@@ -86,6 +86,7 @@ public class FirstPurchaseControl : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        CheckState();
         FreshColor();
     }
 

@@ -356,13 +356,13 @@ public class Garage : SDKComponent
             switch (nowCarType)
             {
                 case CarType.Car:
-                    GetNowCar_Car().nowpaint = item;
+                    GetNowCar_Car().nowpaint = GetNowCar_Car().temppaint = item;
                     break;
                 case CarType.Dump:
-                    GetNowDump().nowpaint = item;
+                    GetNowDump().nowpaint = GetNowDump().temppaint = item;
                     break;
                 case CarType.Loader:
-                    GetNowLoader().nowpaint = item;
+                    GetNowLoader().nowpaint = GetNowLoader().temppaint = item;
                     break;
             }
             NotificationCenter.DefaultCenter.PostNotification(this, "FreashPartyBusSurface");
@@ -401,13 +401,13 @@ public class Garage : SDKComponent
             switch (nowCarType)
             {
                 case CarType.Car:
-                    GetNowCar_Car().nowwheel = item;
+                    GetNowCar_Car().nowwheel = GetNowCar_Car().tempwheel = item;
                     break;
                 case CarType.Dump:
-                    GetNowDump().nowwheel = item;
+                    GetNowDump().nowwheel = GetNowDump().tempwheel = item;
                     break;
                 case CarType.Loader:
-                    GetNowLoader().nowwheel = item;
+                    GetNowLoader().nowwheel = GetNowLoader().tempwheel = item;
                     break;
             }
             NotificationCenter.DefaultCenter.PostNotification(this, "FreashPartyBusSurface");

@@ -175,7 +175,8 @@ public class GarageTests : SceneTest
         try
         {
             Start("Garage");
-            Do("click Cell_1_1", "click RealMoneyBuyCarButton", "click Garage BuySucceeded");
+            Do("click Cell_1_1", "click RealMoneyBuyCarButton");
+            Example.Find("Garage").GetComponent<Garage>().BuySucceeded();
             Assert.True(Car("Truck2").isunlcok);
             Assert.Single(Log.Split('\n'), l => l == "Sound: Buy");
             Assert.Equal("", Part(Screen, "CarLock"));
@@ -243,6 +244,8 @@ public class GarageTests : SceneTest
         Assert.Equal(800, Money);
         Assert.DoesNotContain("PaintShop3Lock", Screen);
         Assert.True(Car("Truck1").paint_list[2].isunlcok);
+        Do("click PaintShop4", "click PlayButton");
+        Assert.Equal("Paint4", Car("Truck1").nowpaint.Key);
         Assert.DoesNotContain("Exception", Log);
     }
 

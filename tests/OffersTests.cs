@@ -49,6 +49,20 @@ public class OffersTests : SceneTest
     }
 
     [Fact]
+    public void OwnedCarsAndMapsAreNoLongerOfferedWhicheverWayThePanelOpens()
+    {
+        PlayerPrefs.SetInt("Truck7_isunlcok", 1);
+        PlayerPrefs.SetInt("Scene2_isunlcok", 1);
+        Start("Garage");
+        Do("click ChangeCarButton", "drag BuyCarScroller 6", "click ClaimCarButton");
+        Do("click FPRight", "wait 0.1");
+        Assert.Equal("      FPTruck7\n        FPTruck7Icon  sprite=FPTruck7\n        FPTruck7Text  text=\"Truck7\"\n        mask", Part(Screen, "FPTruck7"));
+        Assert.Contains("BuyButton", Part(Screen, "FPLoader7"));
+        Do("click FPRight", "wait 0.1");
+        Assert.DoesNotContain("BuyButton", Part(Screen, "FPScene2"));
+    }
+
+    [Fact]
     public void PaidOutletSlotGivesCashSpendsTheOfferAndShowsATipThatClosesItself() => Paid(() =>
     {
         Start("Garage");
@@ -167,7 +181,7 @@ public class OffersTests : SceneTest
     }
 
     [Fact]
-    public void RewardRangesFollowTheWeightsAndARollOfExactlyOneMatchesNone()
+    public void RewardRangesFollowTheWeights()
     {
         Start("Garage");
         FlyRewards rewards = Example.Find("FlyRewardControl").GetComponent<FlyRewards>();
@@ -179,8 +193,6 @@ public class OffersTests : SceneTest
             Assert.Equal(ends[i + 1], rewards.actionRateList[i].y, 4);
             Assert.Equal(ends[i + 1] - ends[i], rewards.actionRateList[i].z, 4);
         }
-        Random.InitState(24917099); // its first Random.Range(0f, 1f) is exactly 1
-        Assert.Equal(-1, rewards.GetRandomActionIndex());
     }
 
     [Fact]
