@@ -50,7 +50,7 @@ namespace EnhancedUI.EnhancedScroller
     /// <summary>
     /// Shows a window of 2 * centerNumber + 1 cells from the jumped-to data index, wrapping round the
     /// delegate's count; the centre cell is index + centerNumber. The data holds dataNumberMuti copies
-    /// of a list, and DragEndEvent gives the centre cell's number within one copy.
+    /// of a list, and a drag's DragEndEvent gives the centre cell's number within one copy.
     /// </summary>
     public class EnhancedScroller : MonoBehaviour
     {
@@ -93,14 +93,13 @@ namespace EnhancedUI.EnhancedScroller
         }
 
         /// <summary>Moves the window to start at dataIndex (the move is immediate whatever the tween),
-        /// then calls jumpComplete and raises DragEndEvent.</summary>
+        /// then calls jumpComplete.</summary>
         public void JumpToDataIndex(int dataIndex, float scrollerOffset, float cellOffset, bool useSpacing,
             TweenType tweenType, float tweenTime, Action jumpComplete = null)
         {
             Build(dataIndex);
             if (jumpComplete != null)
                 jumpComplete();
-            DragEnd();
         }
 
         /// <summary>Host surface (not in the asset): the player drags the strip by that many cells

@@ -161,6 +161,8 @@ public static class Input
     internal static HashSet<KeyCode> down = new HashSet<KeyCode>(), next = new HashSet<KeyCode>();
     public static Vector3 acceleration { get; internal set; }
     public static bool GetKeyDown(KeyCode key) => down.Contains(key);
+    // The input settings' buttons: "Jump" is Space.
+    public static bool GetButtonDown(string buttonName) => buttonName == "Jump" && GetKeyDown(KeyCode.Space);
 }
 
 public static class Application

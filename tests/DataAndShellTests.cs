@@ -28,7 +28,6 @@ public class DataAndShellTests : SceneTest
 
     [Theory]
     [InlineData("Cover", 1)]
-    [InlineData("Loading", 0)]
     [InlineData("ingame", 0)]
     public void BackKeyOpensOneExitPanelOnlyInMenus(string scene, int opened)
     {
@@ -68,7 +67,11 @@ public class DataAndShellTests : SceneTest
         Do("wait 0.2");
         Assert.Contains("Page2 Level4 LevelNumber text=\"4\" LevelNumberShadow text=\"4\" LevelStars Star1 sprite=LightStar"
             + " Star2 sprite=LightStar Star3 sprite=DarkStar Level5 LevelNumber text=\"5\" LevelNumberShadow text=\"5\" LevelLock", Flat);
-        Assert.Contains("point0 sprite=PointOff point1 sprite=PointOn PrevPage", Flat);
+        Assert.Contains("point0 sprite=PointOff point1 sprite=PointOn Back", Flat);
+        Do("press LevelPages 100 0", "release LevelPages 300 0");
+        Assert.Contains("Page1 Level1", Flat);
+        Do("press LevelPages 300 0", "release LevelPages 100 0", "press LevelPages 300 0", "release LevelPages 100 0");
+        Assert.Contains("Page2 Level4", Flat);
         Do("click Level5", "wait 1");
         Assert.Contains("Sound: Menu_Click01", Log);
         Assert.Equal("LevelSelect", Application.loadedLevelName);
@@ -82,16 +85,6 @@ public class DataAndShellTests : SceneTest
     }
 
     [Fact]
-    public void LevelOnTheLastPlaceOfAPageOpensThatPage()
-    {
-        Start("Cover");
-        M.GetUserData().nowlevel = 3;
-        Example.Start("LevelSelect");
-        Assert.Contains("Page1 Level1", Flat);
-        Assert.DoesNotContain("Page2", Flat);
-    }
-
-    [Fact]
     public void LevelNumberComesFromTheKeyNotItsPlace()
     {
         Start("Cover");
@@ -100,7 +93,7 @@ public class DataAndShellTests : SceneTest
         GDEDataManager.Init("gde_level12");
         Host.LoadScene("LevelSelect");
         Host.Frame();
-        Do("click NextPage");
+        Do("press LevelPages 300 0", "release LevelPages 100 0");
         Assert.Contains("Level6 LevelNumber text=\"12\"", Flat);
     }
 

@@ -135,6 +135,7 @@ public class GarageTests : SceneTest
         Do("click PaintTab");
         Assert.Equal("", Part(Screen, "BuyCarBanner"));
         Do("click Cell_5_1");
+        Assert.Single(Log.Split('\n'), l => l == "Sound: Paint");
         Assert.Equal("Paint2", truck.body.mainTexture.name);
         Assert.Equal("Paint1", Car("Truck1").nowpaint.Key);
         Assert.Contains("UnlockPrice  text=\"600\"", Screen);

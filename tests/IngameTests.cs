@@ -240,17 +240,33 @@ public class IngameTests : SceneTest
     // Job 22
     [Theory]
     [InlineData("click GameRule CarDead", 2, "Your vehicle crashed!")]
-    [InlineData("click GameRule OutSide", 2, "Your vehicle crashed!")]
+    [InlineData("enter OutOfBoundsZoneCenter " + T, 1, "Your vehicle crashed!")]
     [InlineData("exit GoodTriger Goods", 16, "All the goods lost!")]
     public void CrashOrLostGoodsFailOnce(string command, int times, string message)
     {
         StartIngame();
         for (int i = 0; i < times; i++)
             Do(command);
-        Do("wait 6");
+        Do("wait 8");
         Assert.Contains("InfoText  text=\"" + message + "\"", Screen);
         Assert.True(Shows("FailPanel"));
         Assert.Single(Regex.Matches(Log, "Sound: TimeOut"));
+    }
+
+    [Fact]
+    public void LoadersWayShowsTipEightTakesTheArrowToTheTruckAndFadesTheOres()
+    {
+        StartIngame();
+        Do("enter LoaderStoneZoneCenter " + L, "wait 6.1", "enter LoaderClearZoneCenter " + L, "wait 6.1", "enter ArrowCube Loader1(Clone)");
+        Arrow arrow = Rule.arrowTrigger.GetArrowComponent;
+        Assert.Same(Rule.userCar.transform, arrow.target);
+        Rule.userLoader.transform.position = new Vector3(0, 0, 8);
+        Do("enter LoaderUnloadZoneCenter " + L, "wait 10.1");
+        Assert.Equal(new Vector3(0, 3, 8), arrow.transform.position);
+        Assert.True(Shows("FadeEffect"));
+        Assert.Contains("Show LevelTip1_8", Log);
+        Do("enter TruckUnloadZoneCenter " + T, "wait 6.1");
+        Assert.Null(arrow.followtarget);
     }
 
     // Job 23

@@ -10,19 +10,13 @@ public static class CoverScene
         Host.RegisterScene("Cover", Build);
     }
 
-    // The mode buttons' onClick, as the scene's persistent calls.
-    static void Play(bool free)
-    {
-        ModeInfo.GetSington().SetFreeMode(free);
-        Loading.LoadScene("Garage", "Loading");
-    }
-
     static void Build()
     {
         Main.Sington();
         Transform ui = Make.UI("Cover").transform;
-        Make.Button("NormalMode", ui, () => Play(false));
-        Make.Button("FreeMode", ui, () => Play(true));
+        CoverCtrl cover = ui.gameObject.AddComponent<CoverCtrl>();
+        Make.Button("NormalMode", ui, cover.OnNormalMode);
+        Make.Button("FreeMode", ui, cover.OnFreeMode);
         GameObject help = Make.UI("Help", ui);
         HelpCtrl ctrl = help.AddComponent<HelpCtrl>();
         help.SetActive(false);

@@ -285,9 +285,6 @@ public static class GarageScene
         dots.choosePoint = Spr("PointOn");
         dots.noChoosePoint = Spr("PointOff");
         dots.xDistance = 30;
-        // The page arrows stand in for the swipe.
-        Make.Button("LevelPrevPage", panel.transform, () => pages.nowPage = Mathf.Max(0, pages.nowPage - 1));
-        Make.Button("LevelNextPage", panel.transform, () => pages.nowPage = Mathf.Min(pages.maxPage - 1, pages.nowPage + 1));
         FreeModeLockInfo free = Make.AddUI<FreeModeLockInfo>("FreeModeLock", panel.transform);
         free.destStarNumber = new[] { Make.Text("FreeModeStarsNeeded", free.transform) };
         free.nowStarNumber = new[] { Make.Text("FreeModeStarsNow", free.transform) };

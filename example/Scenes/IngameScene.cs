@@ -129,9 +129,14 @@ public static class IngameScene
     {
         GameObject level = Make.Obj(name);
         // The loader's ore pile is the red arrow's target, the truck's unload and exit the green one's.
-        Zone("LoaderClearZone", level, 20, 30, "LoaderClearMissionOver").AddComponent<MissionNode>().isOther = true;
-        Zone("LoaderUnloadZone", level, 0, 8, "LoaderBeginUnloadMission", "LoaderUnloadMissionOver");
-        Zone("TruckUnloadZone", level, -30, 60, "DumpTruckBeginUnloadMission").AddComponent<MissionNode>();
+        // Before the pile the loader starts its loading work, empty, crank down; loaded, it takes the
+        // guide arrow to the truck; its pours done, the ores fade; the truck's unload lets the arrow go.
+        Zone("LoaderStoneZone", level, 20, 24, "LoaderBeginClearMission", "LoaderBeginStone");
+        Zone("LoaderClearZone", level, 20, 30, "LoaderClearMissionOver", "EndLoaderLoad").AddComponent<MissionNode>().isOther = true;
+        Zone("LoaderUnloadZone", level, 0, 8, "LoaderBeginUnloadMission", "LoaderUnloadMissionOver", "UnloadOres");
+        Zone("TruckUnloadZone", level, -30, 60, "DumpTruckBeginUnloadMission", "HideArrow").AddComponent<MissionNode>();
+        // Out of the play area: a vehicle held there crashes.
+        Zone("OutOfBoundsZone", level, -60, 0, "OutSide");
         if (free)
         {
             GameObject points = Make.Obj("FreeModePoints", level);

@@ -51,10 +51,6 @@ public static class LevelSelectScene
         dots.noChoosePoint = new Sprite { name = "PointOff" };
         dots.xDistance = 30;
         dots.selector = select.pageSelect;
-        // The page arrows stand in for the swipe.
-        SelectType1 s = select.pageSelect;
-        Make.Button("PrevPage", root.transform, () => s.nowPage = Mathf.Max(0, s.nowPage - 1));
-        Make.Button("NextPage", root.transform, () => s.nowPage = Mathf.Min(s.maxPage - 1, s.nowPage + 1));
         Make.Button("Back", root.transform, select.Back);
     }
 }

@@ -38,10 +38,10 @@ namespace CnControls {
     }
 
     /// <summary>
-    /// The project has no virtual buttons, so buttons come from the keyboard: "Jump" is Space.
+    /// The project registers no virtual buttons, so a button is read from the engine's input.
     /// </summary>
     public static bool GetButtonDown(string buttonName) {
-      return buttonName == "Jump" && Input.GetKeyDown(KeyCode.Space);
+      return Input.GetButtonDown(buttonName);
     }
   }
 }
