@@ -391,7 +391,7 @@ public class Garage : SDKComponent
         // Shop slots (ItemBuyButton) post this as well as the strip's cells.
         GDEItemData item = note.sender is ItemBuyButton ? ((ItemBuyButton)note.sender).data : ((CarItemsView)note.sender)._data;
         // Here the compare is against tempwheel, not nowwheel as in ChangeColor, so whether the
-        // sound plays depends on the last previewed wheel.
+        // sound plays depends on the last previewed or applied wheel.
         if (GetNowCar().tempwheel != item)
         {
             MasterAudio.PlaySound("WheelUpdate");
