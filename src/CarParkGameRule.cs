@@ -458,9 +458,10 @@ public class CarParkGameRule : MonoBehaviour {
 			time = time + Time.deltaTime;
 		}
 
-		// isFail makes the time-out fire once; the fail screen waits 1 second on unscaled time
-		// (the true argument) so it still shows with the game slowed or stopped.
-		if (time <= 0 && isFail == false) {
+		// isFail makes the time-out fire once, and never after a win; the fail screen waits 1
+		// second on unscaled time (the true argument) so it still shows with the game slowed or
+		// stopped.
+		if (time <= 0 && isFail == false && hasWin == false) {
 			isFail = true;
 			uiCtrl.ShowInfo("Time Out!");
 			DOVirtual.DelayedCall(1, ShowFail, true);

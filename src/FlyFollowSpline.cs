@@ -164,8 +164,7 @@ public class FlyFollowSpline : MonoBehaviour
     {
         if (!Spline)
             return;
-        if (Spline.Interpolate(InitialF) != mTransform.position)
-            getInterpolatedSourcePosition(Spline, InitialF,out targetPos, out targetTan, out targetUp);
+        getInterpolatedSourcePosition(Spline, InitialF,out targetPos, out targetTan, out targetUp);
         mTransform.position = targetPos;
     }
 }

@@ -28,19 +28,19 @@ public class Garage : SDKComponent
 
     #region ChangeCarButton
     //loader
-    public int nowCar_Loader = 1;
+    public int nowCar_Loader = 0;
     public List<GDECarData> cars_Loader = new List<GDECarData>();
     public List<GameObject> carShows_Loader = new List<GameObject>();
     public List<PartyBus> party_Loader = new List<PartyBus>();
 
     //car
-    public int nowCar_Car = 1;
+    public int nowCar_Car = 0;
     public List<GDECarData> cars_Car = new List<GDECarData>();
     public List<GameObject> carShows_Car = new List<GameObject>();
     public List<PartyBus> party_Car = new List<PartyBus>();
 
     //dump
-    public int nowCar_Dump = 1;
+    public int nowCar_Dump = 0;
     public List<GDECarData> cars_Dump = new List<GDECarData>();
     public List<GameObject> carShows_Dump = new List<GameObject>();
     public List<PartyBus> party_Dump = new List<PartyBus>();
@@ -112,7 +112,7 @@ public class Garage : SDKComponent
             carShows_Loader.Add(carGo);
             carGo.SetActive(false);
             // Only the saved car is shown; if no key matches, the group's index keeps its initial
-            // value 1 and no model in that group is active.
+            // value 0 and no model in that group is active.
             if (cars_Loader[i].Key == Main.Sington().GetUserData().nowLoader)
             {
                 nowCar_Loader = i;

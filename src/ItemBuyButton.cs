@@ -129,7 +129,7 @@ public class ItemBuyButton : MonoBehaviour {
             coloR = Color.white * 0.5f;
             
             coloR.a = 1;
-            
+            paintColor.color = coloR;
             paintColor.sprite = Resources.Load<Sprite>("Icon/" + data.icon);
         }
 
@@ -138,6 +138,7 @@ public class ItemBuyButton : MonoBehaviour {
 			 coloR = Color.white * 0.5f;
             
             coloR.a = 1;
+            paintColor.color = coloR;
             paintColor.SetNativeSize();
         }
 		 // Whatever colour the branches above computed, the button always ends up half grey.

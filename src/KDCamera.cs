@@ -18,7 +18,7 @@ public class KDCamera : MonoBehaviour {
 		}
 	}
 	void OnTriggerExit(Collider other){
-		if (other.transform.root.gameObject.name == CarParkGameRule.single.nowcar.name) {
+		if (CarParkGameRule.single.nowcar!=null&&other.transform.root.gameObject.name == CarParkGameRule.single.nowcar.name) {
 			CarParkGameRule.single.nowCameraIndex=0;
 			CarParkGameRule.single.SetCameraView (CarParkGameRule.single.nowCameraIndex);
 			if(israinweather&&!rain.gameObject.activeSelf){

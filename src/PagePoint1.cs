@@ -37,6 +37,7 @@ public class PagePoint1 : MonoBehaviour {
                 Destroy(points[i].gameObject);
             }
         }
+        points.Clear();
         // One point per page; each starts at zero size until a sprite is set.
         for (int i = 0; i < selector.maxPage; i++)
         {

@@ -23,9 +23,9 @@ public class ParkTriger : MonoBehaviour {
         if (other.gameObject.name == "ParkCube")
         {
             hitCount--;
-            // Clears target even if another ParkCube is still inside, so hitCount can be above
-            // zero with target null.
-            target = null;
+            // Target is cleared only once no ParkCube is left inside.
+            if (hitCount == 0)
+                target = null;
         }
     }
 }

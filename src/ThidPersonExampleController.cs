@@ -24,6 +24,7 @@ public class ThidPersonExampleController : MonoBehaviour {
       worldSpaceMovement.y = 0;
       worldSpaceMovement.Normalize();
       _transform.forward = worldSpaceMovement;
+      worldSpaceMovement *= MovementSpeed;
     }
     // Gravity is added every frame, so the controller keeps pushing down even when the stick is
     // idle.

@@ -26,7 +26,7 @@ public class ControlsTests : SceneTest
     {
         Start("Controls");
         Do("press Dpad 50 50", "wait 1");
-        Assert.Contains("camera=15.3 third=(0.9,0.47) fourway=(-0.19,1) platformer=(10.2,0)", Screen);
+        Assert.Contains("camera=15.3 third=(9.02,4.69) fourway=(0.14,1.01) platformer=(10.2,0)", Screen);
         Do("release Dpad 0 0", "key Space", "wait 0.2");
         Assert.Contains("platformer=(10.2,1.16)", Screen);
         Do("enter Restarter Platformer");

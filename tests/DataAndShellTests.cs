@@ -68,6 +68,8 @@ public class DataAndShellTests : SceneTest
         Assert.Contains("Page2 Level4 LevelNumber text=\"4\" LevelNumberShadow text=\"4\" LevelStars Star1 sprite=LightStar"
             + " Star2 sprite=LightStar Star3 sprite=DarkStar Level5 LevelNumber text=\"5\" LevelNumberShadow text=\"5\" LevelLock", Flat);
         Assert.Contains("point0 sprite=PointOff point1 sprite=PointOn Back", Flat);
+        Do("click PagePoints Creat", "wait 0.1");
+        Assert.Contains("point0 sprite=PointOff point1 sprite=PointOn Back", Flat);
         Do("press LevelPages 100 0", "release LevelPages 300 0");
         Assert.Contains("Page1 Level1", Flat);
         Do("press LevelPages 300 0", "release LevelPages 100 0", "press LevelPages 300 0", "release LevelPages 100 0");

@@ -171,7 +171,8 @@ public class IngameTests : SceneTest
     {
         StartIngame();
         Rule.userCar.transform.rotation = Quaternion.Euler(0, angle, 0);
-        Do("enter " + zone + " " + T, "wait 1");
+        // The loader's cube passes through first; the truck's is still measured once it has left.
+        Do("enter " + zone + " " + L, "enter " + zone + " " + T, "exit " + zone + " " + L, "wait 0.96");
         Assert.Equal(completes, Screen.Contains("ParkInfoBar  fill=0.50"));
         Do("wait 1.1");
         Assert.Equal(completes, Log.Contains("-----cankdCamera>>>"));

@@ -29,7 +29,7 @@ namespace CustomJoystick {
 					maxDot = newDot;
 				}
 			}
-			var worldSpaceVector = _mainCameraTransform.InverseTransformDirection(maxSimilarVector);
+			var worldSpaceVector = _mainCameraTransform.TransformDirection(maxSimilarVector);
 			worldSpaceVector.y = 0;
 			worldSpaceVector.Normalize();
 
