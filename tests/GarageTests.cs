@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The Garage scene (issue 5, jobs 4 to 13) played from the example, and the rules it rests on.
+/// The Garage scene played from the example, and the rules it rests on.
 /// </summary>
 public class GarageTests : SceneTest
 {

@@ -43,7 +43,6 @@ public class IngameTests : SceneTest
         Assert.Same(car.transform.Find("CameraTarget"), r.followCamera.target);
     }
 
-    // Job 16
     [Fact]
     public void LevelStartsFromTheSavesWithTheLoaderInControl()
     {
@@ -77,7 +76,6 @@ public class IngameTests : SceneTest
         Assert.InRange((Rule.time - start) * sign, 2.1f, 2.2f);
     }
 
-    // Job 17
     [Fact]
     public void ClockStopsWithoutControlAndTimesOutOnce()
     {
@@ -97,7 +95,6 @@ public class IngameTests : SceneTest
         Assert.Single(Regex.Matches(Log, "Sound: TimeOut"));
     }
 
-    // Job 18
     [Fact]
     public void CarButtonAndChangeVehicleHandControlCameraAndMarker()
     {
@@ -111,7 +108,6 @@ public class IngameTests : SceneTest
         AssertDriving(Rule.userLoader, Rule.userLoaderMapPoint);
     }
 
-    // Job 19
     [Fact]
     public void KdCameraZoneForcesViewOneAndHidesTheRainUntilExit()
     {
@@ -142,7 +138,6 @@ public class IngameTests : SceneTest
         Assert.Equal("FirstPerson Camera2 " + own + " Camera1 ", views);
     }
 
-    // Job 20
     [Fact]
     public void LoaderFillsTheTruckAndTheTruckUnloadCountsTheMission()
     {
@@ -200,7 +195,6 @@ public class IngameTests : SceneTest
         Assert.False(Rule.userLoader.canControl);
     }
 
-    // Job 21
     [Fact]
     public void ParkingAtTheExitWinsStarsMoneyAndTheNextLevel()
     {
@@ -238,7 +232,6 @@ public class IngameTests : SceneTest
         Assert.Equal(Math.Max(best, stars), Main.Sington().GetNowLevelData(1).nowStars);
     }
 
-    // Job 22
     [Theory]
     [InlineData("click GameRule CarDead", 2, "Your vehicle crashed!")]
     [InlineData("enter OutOfBoundsZoneCenter " + T, 1, "Your vehicle crashed!")]
@@ -270,7 +263,6 @@ public class IngameTests : SceneTest
         Assert.Null(arrow.followtarget);
     }
 
-    // Job 23
     [Fact]
     public void PauseStopsTimeAndResumeGoesOn()
     {
@@ -311,7 +303,6 @@ public class IngameTests : SceneTest
         Assert.Equal(levelAfter, Main.Sington().GetUserData().nowlevel);
     }
 
-    // Job 24
     [Fact]
     public void FreeModeCheckpointsCountRefillAndPayOnExit()
     {
@@ -326,7 +317,6 @@ public class IngameTests : SceneTest
         Assert.Equal(2800, Main.Sington().GetUserData().money);
     }
 
-    // Job 25
     [Fact]
     public void RideBoardsAndLeavesThePickupAfterTheFade()
     {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The offers and the flying gift of the Garage scene (issue 8, jobs 26 to 28), and the gift's rules.
+/// The offers and the flying gift of the Garage scene, and the gift's rules.
 /// </summary>
 public class OffersTests : SceneTest
 {
