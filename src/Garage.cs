@@ -85,7 +85,7 @@ public class Garage : SDKComponent
             GDECarData carData;
             // If the lookup fails, carData is null and a null entry is still added, so the model
             // loop below would fail on it.
-            DictionaryExtensions.TryGetCustom<string, object, GDECarData>(GDEDataManager.DataDictionary, keys[j], out carData);
+            GDEDataManager.DataDictionary.TryGetCustom(keys[j], out carData);
             if (keys[j].Contains("Loader"))
             {
                 cars_Loader.Add(carData);

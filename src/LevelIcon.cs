@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using DarkTonic.MasterAudio;
+using GameDataEditor;
 
 /// <summary>
 /// A level button showing its number, lock state and earned stars.
@@ -87,7 +88,7 @@ public class LevelIcon : MonoBehaviour {
     /// </summary>
     public void SuccessUnlockLevel() {
 		GameDataEditor.GDELevelDataData data;
-		GameDataEditor.DictionaryExtensions.TryGetCustom<string,object, GameDataEditor.GDELevelDataData>(Main.Sington().GetGameDate(), "level" + level,out data);
+		Main.Sington().GetGameDate().TryGetCustom("level" + level, out data);
         data.isunlcok = true;
         SetUnLock();
     }

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using System.Collections.Generic;
+using GameDataEditor;
 
 public class LevelSelect : MonoBehaviour {
     public LevelListMaker maker;
@@ -21,8 +22,6 @@ public class LevelSelect : MonoBehaviour {
 
         foreach (string key in levelKeys)
         {
-			GameDataEditor.GDELevelDataData levelData;
-			GameDataEditor.DictionaryExtensions.TryGetCustom<string,object, GameDataEditor.GDELevelDataData>(Main.Sington().GetGameDate(), key,out levelData);
             keys.Add(key);
         }
 		// Opens on the page containing the current level before icons are made.
@@ -30,7 +29,7 @@ public class LevelSelect : MonoBehaviour {
         List<GameObject> objs = maker.MakeList(levelKeys.Count);
         for (int i = 0; i < objs.Count; i++) {
 			GameDataEditor.GDELevelDataData levelData;
-			GameDataEditor.DictionaryExtensions.TryGetCustom<string,object, GameDataEditor.GDELevelDataData>(Main.Sington().GetGameDate(), keys[i],out levelData);
+			Main.Sington().GetGameDate().TryGetCustom(keys[i], out levelData);
 			// Keys begin with "level", so removing five characters leaves the number, e.g.
 			// "level12" gives 12.
 			objs[i].GetComponent<LevelIcon>().level = int.Parse(levelData.Key.Remove(0,5));

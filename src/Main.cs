@@ -52,7 +52,7 @@ public class Main : MonoBehaviour
         for (int i = 0; i < levelKeys.Count; i++)
         {
 			T a;
-			GameDataEditor.DictionaryExtensions.TryGetCustom<string,object, T>(GameDataEditor.GDEDataManager.DataDictionary, levelKeys[i],out a);
+			GDEDataManager.DataDictionary.TryGetCustom(levelKeys[i], out a);
             lst.Add(a);
 
         }
@@ -63,7 +63,7 @@ public class Main : MonoBehaviour
     public GDELevelDataData GetNowLevelData(int levelIndex)
     {
 		// Levels are keyed as "level" plus the index, e.g. level 3 reads "level3".
-		GameDataEditor.DictionaryExtensions.TryGetCustom<string,object, GameDataEditor.GDELevelDataData>(GetGameDate(), "level" + levelIndex,out level);
+		GetGameDate().TryGetCustom("level" + levelIndex, out level);
         return level;
     }
 
@@ -71,7 +71,7 @@ public class Main : MonoBehaviour
     public GDEUserDataData GetUserData()
     {
 
-		GameDataEditor.DictionaryExtensions.TryGetCustom<string,object, GameDataEditor.GDEUserDataData>(GetGameDate(), "UserData",out data);
+		GetGameDate().TryGetCustom("UserData", out data);
         return data;
     }
 
@@ -105,7 +105,7 @@ public class Main : MonoBehaviour
 
 	public int GetUserCarIndex(){
 		GameDataEditor.GDEUserDataData userData;
-		GameDataEditor.DictionaryExtensions.TryGetCustom<string,object, GameDataEditor.GDEUserDataData>(GetGameDate(), "UserData",out userData);
+		GetGameDate().TryGetCustom("UserData", out userData);
 
 		// Takes the last character of nowCar as a 1-based digit, e.g. "car3" gives index 2; only
 		// names ending in one digit 1 to 9 work.

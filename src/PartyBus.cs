@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameDataEditor;
 
 /// <summary>
 /// Applies the saved or previewed paint and wheel textures of CarName onto shared materials.
@@ -27,7 +28,7 @@ public class PartyBus : MonoBehaviour {
             return;
         }
 		GameDataEditor.GDECarData car;
-		GameDataEditor.DictionaryExtensions.TryGetCustom<string,object, GameDataEditor.GDECarData>(Main.Sington().GetGameDate(), CarName,out car);
+		Main.Sington().GetGameDate().TryGetCustom(CarName, out car);
         
         // A CarName missing from the game data leaves car null and the materials untouched.
         if (car != null)
@@ -60,7 +61,7 @@ public class PartyBus : MonoBehaviour {
             return;
         }
 		GameDataEditor.GDECarData car;
-		GameDataEditor.DictionaryExtensions.TryGetCustom<string,object, GameDataEditor.GDECarData>(Main.Sington().GetGameDate(), CarName,out car);
+		Main.Sington().GetGameDate().TryGetCustom(CarName, out car);
         if (car != null)
         {
             Texture tex = (Texture)Resources.Load("CarTex/" + car.tempwheel.resouce);
@@ -78,7 +79,7 @@ public class PartyBus : MonoBehaviour {
             return;
         }
 		GameDataEditor.GDECarData car;
-		GameDataEditor.DictionaryExtensions.TryGetCustom<string,object, GameDataEditor.GDECarData>(Main.Sington().GetGameDate(), CarName,out car);
+		Main.Sington().GetGameDate().TryGetCustom(CarName, out car);
         if (car != null)
         {
             Texture tex = (Texture)Resources.Load("CarTex/" + car.temppaint.resouce);
