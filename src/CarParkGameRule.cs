@@ -244,12 +244,12 @@ public class CarParkGameRule : MonoBehaviour {
 	{
 		// The digger prefab is chosen from the user's nowDump name, in the same "Bus/" resource
 		// folder as the other vehicles.
-		userDigger = ((GameObject)Instantiate((UnityEngine.Object)Resources.Load("Bus/" + Main.Sington().GetUserData().nowDump))).GetComponent<RCCCarControllerV2>();
+		userDigger = ((GameObject)Instantiate(Resources.Load("Bus/" + Main.Sington().GetUserData().nowDump))).GetComponent<RCCCarControllerV2>();
 		DiggerMapPoint = userDigger.transform.GetComponent<MiniMapPoint>();
 	}
 
 	public void InstantiateTruck() {
-		GameObject busObj = (GameObject)Instantiate((UnityEngine.Object)Resources.Load("Bus/" + Main.Sington().GetUserData().nowCar));
+		GameObject busObj = (GameObject)Instantiate(Resources.Load("Bus/" + Main.Sington().GetUserData().nowCar));
 		Debug.Log(Main.Sington().GetUserData().nowCar);
 		userCar = busObj.GetComponent<RCCCarControllerV2>();
 		userCarMapPoint = busObj.GetComponent<MiniMapPoint>();
@@ -276,7 +276,7 @@ public class CarParkGameRule : MonoBehaviour {
 	}
 	//生成挖掘机
 	public void InstantiateLoader() {
-		userLoader = ((GameObject)Instantiate((UnityEngine.Object)Resources.Load("Bus/" + Main.Sington().GetUserData().nowLoader))).GetComponent<RCCCarControllerV2>();
+		userLoader = ((GameObject)Instantiate(Resources.Load("Bus/" + Main.Sington().GetUserData().nowLoader))).GetComponent<RCCCarControllerV2>();
 
 		this.loaderAutoLoad = userLoader.gameObject.GetComponent<LoaderAutoLoad>();
 		this.loaderSnowClearer = userLoader.gameObject.GetComponent<SnowClearer>();
@@ -356,19 +356,19 @@ public class CarParkGameRule : MonoBehaviour {
 		// Only the minimap point of the controlled vehicle stays enabled, so the map shows one
 		// marker at a time.
 		if (carController == userCar) {
-			userCarMapPoint.enabled = (true);
-			this.userLoaderMapPoint.enabled = (false);
-			this.DiggerMapPoint.enabled = (false);
+			userCarMapPoint.enabled = true;
+			this.userLoaderMapPoint.enabled = false;
+			this.DiggerMapPoint.enabled = false;
 
 		} else if (carController == userLoader) {
-			userCarMapPoint.enabled = (false);
-			this.userLoaderMapPoint.enabled = (true);
-			this.DiggerMapPoint.enabled = (false);
+			userCarMapPoint.enabled = false;
+			this.userLoaderMapPoint.enabled = true;
+			this.DiggerMapPoint.enabled = false;
 		} else if(carController == userDigger)
 		{
-			userCarMapPoint.enabled = (false);
-			this.userLoaderMapPoint.enabled = (false);
-			this.DiggerMapPoint.enabled = (true);
+			userCarMapPoint.enabled = false;
+			this.userLoaderMapPoint.enabled = false;
+			this.DiggerMapPoint.enabled = true;
 		}
 		// Reapplies the current view so that a first-person view for a vehicle that is no longer
 		// controlled is skipped.
@@ -611,7 +611,7 @@ public class CarParkGameRule : MonoBehaviour {
 		// Level 2 shows the "LevelTip1_6" prefab directly, without the once-only check.
 		if (level == 2) {
 			DOVirtual.DelayedCall(1, () => {
-				Instantiate((UnityEngine.Object)Resources.Load("LevelTip1_6"));
+				Instantiate(Resources.Load("LevelTip1_6"));
 			});
 		}
 	}
@@ -955,7 +955,7 @@ public class CarParkGameRule : MonoBehaviour {
 		FadeEffect.DoFade(0.5f, null, string.Empty, 0.5f);
 	}
 
-	public void HideArrow(NotificationCenter.Notification noe) {
+	public void HideArrow(NotificationCenter.Notification note) {
 		arrowTrigger.GetArrowComponent.followtarget = null;
 		arrowTrigger.GetArrowComponent.target = null;
 		arrowTrigger.GetArrowComponent.isloaderTarget = false;

@@ -18,9 +18,7 @@ public class FirstPurchaseCheckButton : MonoBehaviour {
 
     public void CheckButtonState()
     {
-        bool beEnable = false;
-        beEnable =      FirstPurchaseSingleton.instance.CheckButtonState();
-        gameObject.SetActive(beEnable);
+        gameObject.SetActive(FirstPurchaseSingleton.instance.CheckButtonState());
     }
 
     /// <summary>

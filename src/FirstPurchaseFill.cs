@@ -21,17 +21,7 @@ public class FirstPurchaseFill : MonoBehaviour
 
         // Sorted by position in the hierarchy, so entry i of every list below matches the i-th
         // child.
-        cashButtons.Sort(
-
-            (FirstPurchaseItem a, FirstPurchaseItem b) =>
-
-            {
-
-                return a.transform.GetSiblingIndex() - b.transform.GetSiblingIndex();
-
-            }
-
-            );
+        cashButtons.Sort((a, b) => a.transform.GetSiblingIndex() - b.transform.GetSiblingIndex());
     }
 
 

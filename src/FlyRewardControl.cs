@@ -137,7 +137,7 @@ public class FlyRewardControl : MonoBehaviour
     public void OnClickGift()
     {
         dialogPanel_FlyReward.ShowInfo("Get a gift by watching a short video!",null,false,
-          new System.Action(OnWatchAdSucceed), new System.Action(OnNoAD));
+          OnWatchAdSucceed, OnNoAD);
         AnalyticsEvent.LogEvent("Fly Git On Click Gift");
     }
     public void OnNoAD()

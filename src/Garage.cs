@@ -584,30 +584,30 @@ public class Garage : SDKComponent
     public void PaintDragEnd(int i)
     {
         GDEItemData item = cars[nowCar].paint_list[i];
-        if ((((CarItemsView)paintScroller.activeCellViews[3]))._data.Key == item.Key)
+        if (((CarItemsView)paintScroller.activeCellViews[3])._data.Key == item.Key)
         {
-            (((CarItemsView)paintScroller.activeCellViews[3])).type = CarItemsView.ItemType.paint;
-            (((CarItemsView)paintScroller.activeCellViews[3])).OnClick();
+            ((CarItemsView)paintScroller.activeCellViews[3]).type = CarItemsView.ItemType.paint;
+            ((CarItemsView)paintScroller.activeCellViews[3]).OnClick();
         }
-        else if ((((CarItemsView)paintScroller.activeCellViews[2]))._data.Key == item.Key)
+        else if (((CarItemsView)paintScroller.activeCellViews[2])._data.Key == item.Key)
         {
-            (((CarItemsView)paintScroller.activeCellViews[2])).type = CarItemsView.ItemType.paint;
-            (((CarItemsView)paintScroller.activeCellViews[2])).OnClick();
+            ((CarItemsView)paintScroller.activeCellViews[2]).type = CarItemsView.ItemType.paint;
+            ((CarItemsView)paintScroller.activeCellViews[2]).OnClick();
         }
         FreashPage();
     }
     public void WheelDragEnd(int i)
     {
         GDEItemData item = cars[nowCar].wheel_list[i];
-        if ((((CarItemsView)wheelScroller.activeCellViews[3]))._data.Key == item.Key)
+        if (((CarItemsView)wheelScroller.activeCellViews[3])._data.Key == item.Key)
         {
-            (((CarItemsView)wheelScroller.activeCellViews[3])).type = CarItemsView.ItemType.wheel;
-            (((CarItemsView)wheelScroller.activeCellViews[3])).OnClick();
+            ((CarItemsView)wheelScroller.activeCellViews[3]).type = CarItemsView.ItemType.wheel;
+            ((CarItemsView)wheelScroller.activeCellViews[3]).OnClick();
         }
-        else if ((((CarItemsView)wheelScroller.activeCellViews[2]))._data.Key == item.Key)
+        else if (((CarItemsView)wheelScroller.activeCellViews[2])._data.Key == item.Key)
         {
-            (((CarItemsView)wheelScroller.activeCellViews[2])).type = CarItemsView.ItemType.wheel;
-            (((CarItemsView)wheelScroller.activeCellViews[2])).OnClick();
+            ((CarItemsView)wheelScroller.activeCellViews[2]).type = CarItemsView.ItemType.wheel;
+            ((CarItemsView)wheelScroller.activeCellViews[2]).OnClick();
         }
         FreashPage();
     }
@@ -945,7 +945,7 @@ public class Garage : SDKComponent
         // shown, so a blocked tip is tried again on the next visit.
         if (WidgetManager.Instance.nowStackSize == 0)
         {
-            GameObject g = (GameObject)Instantiate(Resources.Load("Garege_Tip1"));
+            Instantiate(Resources.Load("Garege_Tip1"));
             PlayerPrefs.SetInt("ShowGarageTip1", PlayerPrefs.GetInt("ShowGarageTip1", 0) + 1);
         }
     }
@@ -954,7 +954,7 @@ public class Garage : SDKComponent
     {
         if (WidgetManager.Instance.nowStackSize == 0 && !LevelAndScenePanelControl.instance.isShow)
         {
-            GameObject g = (GameObject)Instantiate(Resources.Load("Garege_Tip2"));
+            Instantiate(Resources.Load("Garege_Tip2"));
             PlayerPrefs.SetInt("ShowGarageTip2", PlayerPrefs.GetInt("ShowGarageTip2", 0) + 1);
         }
     }

@@ -115,37 +115,37 @@ public class ItemBuyButton : MonoBehaviour {
     private void SetLock()
     {
         // Locked items are shown at half brightness with full alpha.
-        Color coloR  = data.paintcolor * 0.5f;
+        Color color  = data.paintcolor * 0.5f;
         
         if (type == ItemType.paint)
         {
-            coloR.a = 1;
+            color.a = 1;
            
-            paintColor.color = coloR;
+            paintColor.color = color;
         }
 
         if (type == ItemType.wheel)
         {
-            coloR = Color.white * 0.5f;
+            color = Color.white * 0.5f;
             
-            coloR.a = 1;
-            paintColor.color = coloR;
+            color.a = 1;
+            paintColor.color = color;
             paintColor.sprite = Resources.Load<Sprite>("Icon/" + data.icon);
         }
 
         if (type == ItemType.board)
         {
-			 coloR = Color.white * 0.5f;
+			 color = Color.white * 0.5f;
             
-            coloR.a = 1;
-            paintColor.color = coloR;
+            color.a = 1;
+            paintColor.color = color;
             paintColor.SetNativeSize();
         }
 		 // Whatever colour the branches above computed, the button always ends up half grey.
-		 coloR = Color.white * 0.5f;
+		 color = Color.white * 0.5f;
         
-        coloR.a = 1;
-        button.color = coloR;
+        color.a = 1;
+        button.color = color;
         carlock.gameObject.SetActive(true);
 
         needmoney.text = "" + data.money;
